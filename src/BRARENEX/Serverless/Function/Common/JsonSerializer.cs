@@ -1,0 +1,54 @@
+using Newtonsoft.Json;
+using System;
+using System.IO;
+using System.Text;
+
+namespace BRARENEX.Serverless.Function.Common
+{
+    public class JsonSerializer: IFunctionSerializer
+    {
+
+        public T Deserialize<T>(Stream ins)
+        {
+            try
+            {
+                string json = "";
+                // A null or empty stream skips reading, so an empty string goes to the parser.
+                if (ins != null && ins.Length > 0)
+                {
+                    // Reading Length requires a stream that reports its size; the buffer holds the
+                    // whole body at once.
+                    byte[] bytes = new byte[ins.Length];
+                    ins.Read(bytes, 0, (int)ins.Length);
+                    json = Encoding.UTF8.GetString(bytes);
+                }
+
+                T data = JsonConvert.DeserializeObject<T>(json);
+                return data;
+            }
+            catch (Exception ex)
+            {
+                throw new NotImplementedException(ex.Message);
+            }
+
+
+        }
+
+        public Stream Serialize<T>(T vaule)
+        {
+            try
+            {
+                string json = JsonConvert.SerializeObject(vaule);
+                byte[] datas = Encoding.UTF8.GetBytes(json);
+                // The stream wraps the encoded bytes, starts at position zero, and belongs to the
+                // caller.
+                return new MemoryStream(datas);
+            }
+            catch (Exception ex)
+            {
+                throw new NotImplementedException(ex.Message);
+            }
+
+        }
+    }
+}
