@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace BRARENEX.Serverless.Function.Common
+{
+    public interface IFunctionSerializer
+    {
+        T Deserialize<T>(Stream ins);
+
+        Stream Serialize<T>(T vaule);
+    }
+}
