@@ -20,7 +20,7 @@ public class JsonSerializerTests
         try { Demo.Main(new string[0]); }
         finally { Console.SetOut(original); }
         var lines = output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
-        Assert.Equal(new[] { "json Deserialize KetTest=hello" }, lines[1..]);
+        Assert.Equal(new[] { "{\"KetTest\":\"hello\"}", "json Deserialize KetTest=hello" }, lines);
     }
 
     [Fact]

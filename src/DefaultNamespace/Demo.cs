@@ -9,7 +9,8 @@ namespace DefaultNamespace
             var json = new TestJson("hello");
             //对象序列化
             var stream = jsonSerializer.Serialize(json);
-            Console.WriteLine(stream);
+            Console.WriteLine(new System.IO.StreamReader(stream).ReadToEnd());
+            stream.Position = 0;
             //反序列化
             var test = jsonSerializer.Deserialize<TestJson>(stream);
             // A failed or empty read can yield null, so the value is printed only when an object
