@@ -19,7 +19,7 @@ namespace BRARENEX.Serverless.Function.Common
                     // Reading Length requires a stream that reports its size; the buffer holds the
                     // whole body at once.
                     byte[] bytes = new byte[ins.Length];
-                    ins.Read(bytes, 0, (int)ins.Length);
+                    ins.ReadAtLeast(bytes, bytes.Length, false);
                     json = Encoding.UTF8.GetString(bytes);
                 }
 
