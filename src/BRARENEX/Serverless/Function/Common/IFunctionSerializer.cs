@@ -6,6 +6,6 @@ namespace BRARENEX.Serverless.Function.Common
     {
         T Deserialize<T>(Stream ins);
 
-        Stream Serialize<T>(T vaule);
+        Stream Serialize<T>(T value);
     }
 }

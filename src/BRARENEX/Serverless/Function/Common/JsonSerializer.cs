@@ -34,11 +34,11 @@ namespace BRARENEX.Serverless.Function.Common
 
         }
 
-        public Stream Serialize<T>(T vaule)
+        public Stream Serialize<T>(T value)
         {
             try
             {
-                string json = JsonConvert.SerializeObject(vaule);
+                string json = JsonConvert.SerializeObject(value);
                 byte[] datas = Encoding.UTF8.GetBytes(json);
                 // The stream wraps the encoded bytes, starts at position zero, and belongs to the
                 // caller.
