@@ -23,8 +23,7 @@ namespace BRARENEX.Serverless.Function.Common
                     json = Encoding.UTF8.GetString(bytes);
                 }
 
-                T data = JsonConvert.DeserializeObject<T>(json);
-                return data;
+                return JsonConvert.DeserializeObject<T>(json);
             }
             catch (Exception ex)
             {
@@ -39,10 +38,9 @@ namespace BRARENEX.Serverless.Function.Common
             try
             {
                 string json = JsonConvert.SerializeObject(value);
-                byte[] datas = Encoding.UTF8.GetBytes(json);
                 // The stream wraps the encoded bytes, starts at position zero, and belongs to the
                 // caller.
-                return new MemoryStream(datas);
+                return new MemoryStream(Encoding.UTF8.GetBytes(json));
             }
             catch (Exception ex)
             {
